@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Music on or off follows AppController.isMusic. The 0.3 grey tint marks it off.
+/// </summary>
+public class MusicBtn : MonoBehaviour {
+
+	public GameObject musicClip;
+	public static bool music = true;
+	public Sprite PlaySprite;
+
+	GameObject SelecImage;
+
+
+
+	void Start()
+	{
+		// The AudioSource that MusicOff stops and starts is taken from musicClip here.
+		SelecImage = musicClip;
+		if (AppController.isMusic)
+		{
+			this.GetComponent<Image>().sprite = PlaySprite ;
+			GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+		} else
+		{
+			GetComponent<Image> ().color = new Color (0.3f, 0.3f, 0.3f, 1f);
+		}
+
+	}
+
+	public void MusicOff()
+	{
+
+		if (AppController.isMusic)
+		{
+			SelecImage.GetComponent<AudioSource>().Stop();
+			AppController.isMusic = false;
+			GetComponent<Image> ().color = new Color (0.3f, 0.3f, 0.3f, 1f);
+		} else
+		{
+			SelecImage.GetComponent<AudioSource>().Play();
+			AppController.isMusic = true;
+			this.GetComponent<Image>().sprite = PlaySprite;
+			GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+		}
+	}
+}
