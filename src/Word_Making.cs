@@ -60,7 +60,7 @@ public class Word_Making :MonoBehaviour
                 if (char_btn_for_wordMaking.instance.lettercharArry[b].ToString() == letters[q].ToString().ToUpper()) {
 
                     Sprite[] theemSelectedCharArray = new Sprite[26];
-                    theemSelectedCharArray = GetComponent<word_matching_controller>().ApplySelectedTheems_CharterArray();
+                    theemSelectedCharArray = ApplySelectedTheems_CharterArray();
 
                     // it will return SPRITE[] 
            char_btn_for_wordMaking.instance.arrayOfButtons[q].GetComponent<SpriteRenderer>().sprite = theemSelectedCharArray[b];
