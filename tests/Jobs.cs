@@ -31,7 +31,24 @@ public class Jobs
 	static void run(params string[] lines) => Array.ForEach(lines, Player.run);
 	static GameObject find(string name) => GameObject.Find(name);
 	static T find<T>(string name) => find(name).GetComponent<T>();
+	static string text(Transform t) => t.GetChild(0).GetComponent<Text>().text;
+	static List<Collider2D> tiles => char_btn_for_wordMaking.instance.arrayOfButtons;
+	static List<string> words => Word_Making.instance.arrayOfGeneratedWords;
+	static string wheel => string.Concat(tiles.Take(Word_Making.total_characters_Inword).Select(t => t.transform.GetChild(0).GetComponent<TextMesh>().text));
+	static string[][] levels => File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "levels.txt")).Select(l => l.Split(' ')).ToArray();
 	static void play() => run("Main_Menu.play_levels", "wait 1");
+
+	static void type(IEnumerable<string> typed) => run(typed.Select(w => "Word_Making.Returning_word_typed " + w).ToArray());
+
+	static void assert_on_circle()
+	{
+		for (int i = 0; i < wheel.Length; i++)
+		{
+			float angle = i * 2 * MathF.PI / wheel.Length;
+			Assert.Equal(1.5f * MathF.Sin(angle), tiles[i].transform.position.x, 3);
+			Assert.Equal(-2.5f + 1.5f * MathF.Cos(angle), tiles[i].transform.position.y, 3);
+		}
+	}
 
 	[Fact]
 	public void splash_opens_the_main_scene_after_its_time()
@@ -133,5 +150,119 @@ public class Jobs
 		run("SoundBtn.MusicOff", "Main_Menu.click_sound");
 		Assert.True(find<AudioSource>("click").isPlaying);
 		Assert.Equal(Color.white, find<Image>("SoundBtn").color);
+	}
+
+	[Fact]
+	public void level_start_puts_the_first_word_on_the_wheel_in_the_saved_theme()
+	{
+		play();
+		string word = levels[0][0];
+		Assert.Equal(word, wheel);
+		for (int i = 0; i < tiles.Count; i++)
+			Assert.Equal(i < word.Length, tiles[i].gameObject.activeSelf);
+		Assert.Equal(word.Select(c => "Bubble " + c), tiles.Take(word.Length).Select(t => t.GetComponent<SpriteRenderer>().sprite.name));
+		assert_on_circle();
+	}
+
+	[Fact]
+	public void shuffle_gathers_the_tiles_and_puts_them_back_in_a_random_order()
+	{
+		play();
+		string first = wheel;
+		for (int i = 0; i < 20 && wheel == first; i++)
+		{
+			run("Word_Making.shuffle_btn_func");
+			Assert.Equal(-2.12f, tiles[0].transform.position.y);
+			run("wait 1");
+			Assert.Equal(first.OrderBy(c => c), wheel.OrderBy(c => c));
+			assert_on_circle();
+		}
+		Assert.NotEqual(first, wheel);
+	}
+
+	[Fact]
+	public void words_of_the_level_are_found_once_and_the_last_ends_the_level()
+	{
+		play();
+		type(new[] { levels[0][1], "XYZ", "", levels[0][1] });
+		Assert.Equal(levels[0][1], PlayerPrefs.GetString("Unlock_string0"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Unlock_string_number"));
+		Assert.Null(find("Contine_btn_ForNextLevel"));
+		type(levels[0]);
+		Assert.Equal(2, PlayerPrefs.GetInt("Unlock_string_number"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
+		run("UI_Contoller.Continue_to_Next_Level", "wait 1");
+		Assert.Equal(levels[1], words);
+	}
+
+	[Fact]
+	public void a_word_collected_in_an_earlier_play_is_not_collected_again()
+	{
+		play();
+		type(levels[0].Take(1));
+		run("UI_Contoller.home_btn");
+		play();
+		type(levels[0].Take(1));
+		Assert.Equal(1, PlayerPrefs.GetInt("Unlock_string_number"));
+	}
+
+	[Fact]
+	public void the_last_level_stays_the_saved_level_when_done()
+	{
+		PlayerPrefs.SetInt("Levels", 250);
+		play();
+		type(levels[249]);
+		Assert.Equal(250, PlayerPrefs.GetInt("Levels"));
+		Assert.NotNull(find("Contine_btn_ForNextLevel"));
+	}
+
+	[Fact]
+	public void a_picked_level_plays_once_and_done_leaves_the_saved_level()
+	{
+		PlayerPrefs.SetInt("Levels", 13);
+		run("UI_Contoller.chapters_init", "select Chapter 3", "UI_Contoller.chapters_click", "select Level 12", "UI_Contoller.levels_click");
+		Assert.Equal(12, PlayerPrefs.GetInt("level_to_play"));
+		Assert.Equal(levels[11], words);
+		type(levels[11]);
+		Assert.Equal(13, PlayerPrefs.GetInt("Levels"));
+		run("UI_Contoller.home_btn", "Main_Menu.play_levels");
+		Assert.Equal(levels[12], words);
+	}
+
+	[Fact]
+	public void collection_lists_the_found_words_first()
+	{
+		PlayerPrefs.SetString("Unlock_string0", "OWN");
+		PlayerPrefs.SetInt("Unlock_string_number", 1);
+		run("Main_Menu.show_matched_words");
+		Transform content = find("Content").transform;
+		Assert.Equal(600, content.Cast<Transform>().Count());
+		Assert.Equal(new[] { "OWN", "2", "600" }, new[] { 0, 1, 599 }.Select(i => text(content.GetChild(i))));
+		Assert.Equal("1/600", text(find("collection_text").transform));
+		run("Main_Menu.close_matched_words");
+		Assert.Null(find("total_words_scroll"));
+	}
+
+	[Fact]
+	public void each_level_holds_distinct_words_made_from_its_first_words_letters()
+	{
+		Assert.Equal(250, levels.Length);
+		Assert.InRange(levels.Sum(l => l.Length), 1, 600);
+		foreach (string[] level in levels)
+		{
+			Assert.InRange(level.Length, 2, 3);
+			Assert.InRange(level[0].Length, 3, 7);
+			Assert.Equal(level.Length, level.Distinct().Count());
+			foreach (string word in level)
+			{
+				Assert.Matches("^[A-Z]+$", word);
+				string left = level[0];
+				foreach (char c in word)
+				{
+					Assert.Contains(c, left);
+					left = left.Remove(left.IndexOf(c), 1);
+				}
+			}
+		}
 	}
 }
