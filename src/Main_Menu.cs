@@ -133,6 +133,11 @@ public class Main_Menu : MonoBehaviour {
 	public void yes_rate_us()
 	{
 		click_sound ();
+#if UNITY_IOS
+		Application.OpenURL(RateUs_iOS);
+#else
+		Application.OpenURL(RateUs_Android);
+#endif
 	}
 
 	public void Game_Mode()

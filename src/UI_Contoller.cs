@@ -86,6 +86,7 @@ public class UI_Contoller : MonoBehaviour {
 
 	public void chapters_btn()
 	{
+		chapters_init();
 	}
 
 	public void setting_btn()
@@ -196,8 +197,9 @@ public class UI_Contoller : MonoBehaviour {
 				ui_elements.transform.SetParent(parent_chapter_scroll.transform ,false );
 			}
 		}
-		// Integer division, e.g. Levels 7 gives 7/5+1 = 2 open chapters, and Levels 1 gives 1.
-		int level_unlocked = ((PlayerPrefs.GetInt ("Levels")/5)+1);
+		// Chapter k holds levels 5k-4 to 5k: integer division, e.g. Levels 7 gives 6/5+1 = 2 open
+		// chapters, Levels 5 gives 1 and Levels 250 gives 50.
+		int level_unlocked = (((PlayerPrefs.GetInt ("Levels")-1)/5)+1);
 
 		print ("level unlocked..." + level_unlocked);
 		for (int i = 0; i < level_unlocked; i++) {

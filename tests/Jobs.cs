@@ -265,4 +265,103 @@ public class Jobs
 			}
 		}
 	}
+
+	[Fact]
+	public void chapter_list_opens_the_chapters_up_to_the_saved_level_and_locks_the_tiles()
+	{
+		PlayerPrefs.SetInt("Levels", 10);
+		play();
+		run("UI_Contoller.chapters_btn");
+		Transform scroll = find("chapter_scroll").transform;
+		Assert.Equal(50, scroll.Cast<Transform>().Count());
+		Assert.Equal("Chapter 50", text(scroll.GetChild(49)));
+		Assert.Equal(new[] { true, true, false }, new[] { 0, 1, 2 }.Select(i => scroll.GetChild(i).GetChild(1).GetComponent<Button>().enabled));
+		Assert.Equal(Color.white, scroll.GetChild(1).GetComponent<Image>().color);
+		Assert.All(tiles, t => Assert.False(t.enabled));
+		run("UI_Contoller.Chapter_off");
+		Assert.Null(find("chapter_grid"));
+		Assert.All(tiles, t => Assert.True(t.enabled));
+	}
+
+	[Fact]
+	public void a_chapter_shows_its_levels_open_up_to_the_saved_level()
+	{
+		PlayerPrefs.SetInt("Levels", 13);
+		run("UI_Contoller.chapters_init");
+		Transform scroll = find("level_scroll").transform;
+		IEnumerable<string> open(int chapter)
+		{
+			run("select Chapter " + chapter, "UI_Contoller.chapters_click");
+			Assert.Equal(5, scroll.Cast<Transform>().Count());
+			return scroll.Cast<Transform>().Select(t => t.GetChild(1)).Where(b => b.GetComponent<Button>().enabled).Select(b => b.name).ToList();
+		}
+		Assert.Equal(new[] { "Level 11", "Level 12", "Level 13" }, open(3));
+		Assert.Equal(-7.45f, find("chapter_move").transform.position.x);
+		Assert.Empty(open(4));
+		Assert.Equal(5, open(2).Count());
+		run("UI_Contoller.Show_chapters_again");
+		Assert.Equal(-0.09f, find("chapter_move").transform.position.x);
+	}
+
+	[Fact]
+	public void game_popups_open_and_close_and_lock_the_tiles_under_them()
+	{
+		play();
+		var popups = new[] {
+			("like_popUp_func", "yes_like", "like_popUp", true, true), ("like_popUp_func", "no_like", "like_popUp", true, true),
+			("menu_btn", "close_menu", "menu_popUp", false, true), ("setting_btn", "close_settings", "settings_popUp", false, true),
+			("parchase_coins_btn", "parchase_coins_btn_close", "in_app_parchase", false, true), ("Quit_popUp_func", "no_quit", "quit_popUp", false, false) };
+		foreach (var (open, close, popup, tiles_on_open, tiles_on_close) in popups)
+		{
+			run("UI_Contoller." + open);
+			Assert.NotNull(find(popup));
+			Assert.All(tiles, t => Assert.Equal(tiles_on_open, t.enabled));
+			run("UI_Contoller." + close);
+			Assert.Null(find(popup));
+			Assert.All(tiles, t => Assert.Equal(tiles_on_close, t.enabled));
+		}
+		run("UI_Contoller.yes_quit");
+		Assert.True(quit);
+	}
+
+	[Fact]
+	public void home_opens_the_main_scene()
+	{
+		play();
+		GameObject music = find("bgMusic");
+		run("UI_Contoller.home_btn");
+		Assert.NotNull(find("cloud"));
+		Assert.NotSame(music, find("bgMusic"));
+	}
+
+	[Fact]
+	public void a_chosen_theme_is_marked_and_dresses_the_next_level()
+	{
+		play();
+		run("UI_Contoller.OpenTheemsDialogBox", "UI_Contoller.CloseTheemsDialogBox");
+		Assert.Null(find("TheemsObj_Panel"));
+		run("UI_Contoller.OpenTheemsDialogBox", "select Bubble", "UI_Contoller.SelectTheemS 0");
+		run("UI_Contoller.OpenTheemsDialogBox", "select Snow", "UI_Contoller.SelectTheemS 3");
+		Assert.Null(find("TheemsObj_Panel"));
+		Assert.Equal(3, PlayerPrefs.GetInt("SelectedTheems"));
+		Assert.Equal(new[] { 1, 1, 1, 136 / 255f, 1 }, UI_Contoller.instance.theemschild.Select(t => t.GetComponent<Image>().color.a));
+		run("UI_Contoller.Continue_to_Next_Level", "wait 1");
+		Assert.StartsWith("Snow ", tiles[0].GetComponent<SpriteRenderer>().sprite.name);
+	}
+
+	[Fact]
+	public void spin_shows_the_wheel_and_its_button()
+	{
+		play();
+		run("UI_Contoller.spin_btn_func");
+		Assert.NotNull(find("spin_ui"));
+		Assert.NotNull(find("tap_to_start_spin"));
+	}
+
+	[Fact]
+	public void rate_us_opens_the_rate_page()
+	{
+		run("Main_Menu.yes_rate_us");
+		Assert.Contains("Opening https://play.example/rate", output.ToString());
+	}
 }
