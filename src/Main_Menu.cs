@@ -17,8 +17,8 @@ public class Main_Menu : MonoBehaviour {
 
 	public Color[] arrayOfColors = new Color[7];
 	/// <summary>
-	/// Set true in Start and left true by everything shown; UI_Contoller.chapters_init reads it to
-	/// tell the main scene from the game scene.
+	/// Set true in Start and false by Word_Making.Start; UI_Contoller.chapters_init and Chapter_off
+	/// read it to tell the main scene from the game scene.
 	/// </summary>
 	public static bool main_Scene_working = false;
 
@@ -156,12 +156,18 @@ public class Main_Menu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds 600 rows, numbered 1 to 600. The first Unlock_string_number rows show the saved words
-	/// instead, read from the zero-based keys "Unlock_string0" onwards.
+	/// Builds 600 rows, numbered 1 to 600, in place of any built before. The first
+	/// Unlock_string_number rows show the saved words instead, read from the zero-based keys
+	/// "Unlock_string0" onwards.
 	/// </summary>
 	public void show_matched_words()
 	{
 		total_words_scroll.SetActive(true);
+		foreach (GameObject row_remove in total_words_in_list)
+		{
+			Destroy(row_remove);
+		}
+		total_words_in_list.Clear();
 		for (int i = 0;i <= 599;i ++)
 		{
 			GameObject ob_temp = Instantiate(matched_text,new Vector3(0,0,0),Quaternion.identity);

@@ -176,7 +176,12 @@ public class UI_Contoller : MonoBehaviour {
 		}
 		chapter_grid.SetActive (true);
 		print("im chapters btn");
-		// Always builds 50 chapters of 5 levels each.
+		foreach (GameObject chapter_remove in chapters_list) 
+		{
+			Destroy (chapter_remove);
+		}
+		chapters_list.Clear ();
+		// Always builds 50 chapters of 5 levels each, in place of any built before.
 		for (int i = 0; i < 50; i++) 
 		{
 			GameObject ob_temp = Instantiate(chapter_prefab,new Vector3(0,0,0),Quaternion.identity);
@@ -317,7 +322,9 @@ public void levels_click()
 	public void Chapter_off()
 	{
 		click_sound();
-		line_functionality_0n();
+		if (!Main_Menu.main_Scene_working) {
+			line_functionality_0n ();
+		}
 		chapter_grid.SetActive (false);
 	}
 

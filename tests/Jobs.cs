@@ -24,6 +24,7 @@ public class Jobs
 		PlayerPrefs.DeleteAll();
 		AppController.isMusic = AppController.isSound = true;
 		AppController.chartBoostMainMenu = false;
+		char_btn_for_wordMaking.instance = null;
 		Player.register();
 		SceneManager.LoadScene("Main_Scene");
 	}
@@ -122,6 +123,10 @@ public class Jobs
 		Assert.Null(find("mini_game_mode"));
 		Assert.NotNull(find("chapter_grid"));
 		run("Main_Menu.ClosePanel");
+		Assert.Null(find("chapter_grid"));
+		run("UI_Contoller.chapters_init");
+		Assert.Equal(50, find("chapter_scroll").transform.Cast<Transform>().Count());
+		run("UI_Contoller.Chapter_off");
 		Assert.Null(find("chapter_grid"));
 		((Main_Menu)UnityEngine.Object.FindObjectOfType(typeof(Main_Menu))).rate_us.SetActive(true);
 		run("Main_Menu.off_rate_us");
@@ -234,7 +239,7 @@ public class Jobs
 	{
 		PlayerPrefs.SetString("Unlock_string0", "OWN");
 		PlayerPrefs.SetInt("Unlock_string_number", 1);
-		run("Main_Menu.show_matched_words");
+		run("Main_Menu.show_matched_words", "Main_Menu.close_matched_words", "Main_Menu.show_matched_words");
 		Transform content = find("Content").transform;
 		Assert.Equal(600, content.Cast<Transform>().Count());
 		Assert.Equal(new[] { "OWN", "2", "600" }, new[] { 0, 1, 599 }.Select(i => text(content.GetChild(i))));
