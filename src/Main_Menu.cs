@@ -43,7 +43,6 @@ public class Main_Menu : MonoBehaviour {
 	/// </summary>
 	IEnumerator logo_Anim()
 	{
-		float time = 0.3f;
 		GameObject.Find("click").GetComponent<AudioSource>().Play();
 
 		yield return new WaitForSeconds(1f);
@@ -174,10 +173,8 @@ public class Main_Menu : MonoBehaviour {
 			total_words_in_list.Add(ob_temp);
 			ob_temp.transform.GetChild(0).GetComponent<Text>().text = "" + (i+1);
 			ob_temp.transform.SetParent(GameObject.Find("Content").transform,false);
-			int value = PlayerPrefs.GetInt("Unlock_string_number");
-			string Unlock_string_number = value.ToString();
 			// Shows the unlocked count out of 600, e.g. 12 unlocked gives "12/600".
-			GameObject.Find("collection_text").transform.GetChild(0).GetComponent<Text>().text = Unlock_string_number + "/600";
+			GameObject.Find("collection_text").transform.GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt("Unlock_string_number") + "/600";
 
 			
 			if(i < PlayerPrefs.GetInt("Unlock_string_number"))

@@ -10,14 +10,10 @@ public class MusicBtn : MonoBehaviour {
 	public static bool music = true;
 	public Sprite PlaySprite;
 
-	GameObject SelecImage;
-
 
 
 	void Start()
 	{
-		// The AudioSource that MusicOff stops and starts is taken from musicClip here.
-		SelecImage = musicClip;
 		if (AppController.isMusic)
 		{
 			this.GetComponent<Image>().sprite = PlaySprite ;
@@ -34,12 +30,12 @@ public class MusicBtn : MonoBehaviour {
 
 		if (AppController.isMusic)
 		{
-			SelecImage.GetComponent<AudioSource>().Stop();
+			musicClip.GetComponent<AudioSource>().Stop();
 			AppController.isMusic = false;
 			GetComponent<Image> ().color = new Color (0.3f, 0.3f, 0.3f, 1f);
 		} else
 		{
-			SelecImage.GetComponent<AudioSource>().Play();
+			musicClip.GetComponent<AudioSource>().Play();
 			AppController.isMusic = true;
 			this.GetComponent<Image>().sprite = PlaySprite;
 			GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);

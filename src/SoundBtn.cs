@@ -9,8 +9,6 @@ public class SoundBtn : MonoBehaviour {
 
 	public Sprite PlaySprite;
 
-	GameObject SelecImage;
-
 
 
 	void Start()

@@ -236,7 +236,7 @@ public class UI_Contoller : MonoBehaviour {
 		GameObject current_ob = EventSystem.current.currentSelectedGameObject;
 		for (int i = 0; i < 50; i++) {
 			int k = i + 1;
-			if (current_ob.name.ToString () == "Chapter " + k) 
+			if (current_ob.name == "Chapter " + k) 
 			{
 
 				print ("cLICKED BUTTON..." + i);
@@ -303,10 +303,7 @@ public void levels_click()
 		click_sound();
 		GameObject current_ob = EventSystem.current.currentSelectedGameObject;
 		chapters_ui = true;
-		string level_name= current_ob.name;
-		string[] new_splitted = level_name.Split(' ');
-		string level_no= new_splitted[1];
-		level_no_play = System.Convert.ToInt32(level_no);
+		level_no_play = System.Convert.ToInt32(current_ob.name.Split(' ')[1]);
 		// The game scene reads level_play_bool and level_to_play to start this level.
 		PlayerPrefs.SetInt ("level_play_bool", 1);
 		PlayerPrefs.SetInt ("level_to_play", level_no_play);
@@ -361,10 +358,10 @@ public void levels_click()
 		GameObject btn = EventSystem.current.currentSelectedGameObject;
 
 		for(int i= 0; i < theemschild.Length;i ++){
-			if (btn.gameObject == theemschild [i].gameObject) {
+			if (btn == theemschild [i]) {
 				btn.GetComponent<Image>().color = new Color32 (255, 255, 255, 136);
 			} else {
-				theemschild [i].gameObject.GetComponent<Image>().color = new Color32 (255, 255, 255, 255);
+				theemschild [i].GetComponent<Image>().color = new Color32 (255, 255, 255, 255);
 			}
 		}
 		TheemsObj_Panel.SetActive(false);

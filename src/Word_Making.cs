@@ -59,8 +59,7 @@ public class Word_Making :MonoBehaviour
                 // if char is a char from string then first check wich theem is selecetd
                 if (char_btn_for_wordMaking.instance.lettercharArry[b].ToString() == letters[q].ToString().ToUpper()) {
 
-                    Sprite[] theemSelectedCharArray = new Sprite[26];
-                    theemSelectedCharArray = ApplySelectedTheems_CharterArray();
+                    Sprite[] theemSelectedCharArray = ApplySelectedTheems_CharterArray();
 
                     // it will return SPRITE[] 
            char_btn_for_wordMaking.instance.arrayOfButtons[q].GetComponent<SpriteRenderer>().sprite = theemSelectedCharArray[b];
@@ -105,11 +104,10 @@ public class Word_Making :MonoBehaviour
 
     Vector3 RandomCircle(Vector3 center, float radius, float ang)
     {
-        float ang2 = ang;
         Vector3 pos;
         // Sin for x and Cos for y put 0 degrees at the top (x=0, y=+radius) instead of the right.
-        pos.x = center.x + radius * Mathf.Sin(ang2 * Mathf.Deg2Rad);
-        pos.y = center.y + radius * Mathf.Cos(ang2 * Mathf.Deg2Rad);
+        pos.x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad);
+        pos.y = center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad);
         pos.z = center.z;
         return pos;
     }
@@ -123,8 +121,7 @@ public class Word_Making :MonoBehaviour
         Invoke("randomize_Characters",0.9f);
     }
     public void randomize_Characters() {
-        ;
-        int count = total_characters_Inword; ;
+        int count = total_characters_Inword;
         for (int i =0; i<count;i++) {
             // Fisher-Yates shuffle: Range(int,int) excludes the max, so rnd is in [i, count-1];
             // picking from i upward gives every order equal odds. Only the first count buttons are
