@@ -169,7 +169,7 @@ public class Main_Menu : MonoBehaviour {
 		total_words_in_list.Clear();
 		for (int i = 0;i <= 599;i ++)
 		{
-			GameObject ob_temp = Instantiate(matched_text,new Vector3(0,0,0),Quaternion.identity);
+			GameObject ob_temp = Instantiate(matched_text,Vector3.zero,Quaternion.identity);
 			total_words_in_list.Add(ob_temp);
 			ob_temp.transform.GetChild(0).GetComponent<Text>().text = "" + (i+1);
 			ob_temp.transform.SetParent(GameObject.Find("Content").transform,false);

@@ -17,7 +17,7 @@ public class MusicBtn : MonoBehaviour {
 		if (AppController.isMusic)
 		{
 			this.GetComponent<Image>().sprite = PlaySprite ;
-			GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+			GetComponent<Image> ().color = Color.white;
 		} else
 		{
 			GetComponent<Image> ().color = new Color (0.3f, 0.3f, 0.3f, 1f);
@@ -38,7 +38,7 @@ public class MusicBtn : MonoBehaviour {
 			musicClip.GetComponent<AudioSource>().Play();
 			AppController.isMusic = true;
 			this.GetComponent<Image>().sprite = PlaySprite;
-			GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+			GetComponent<Image> ().color = Color.white;
 		}
 	}
 }

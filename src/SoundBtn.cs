@@ -15,7 +15,7 @@ public class SoundBtn : MonoBehaviour {
 	{
 		if (AppController.isSound)
 		{
-			GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+			GetComponent<Image> ().color = Color.white;
 		} else
 		{
 			GetComponent<Image> ().color = new Color (0.5f, 0.5f, 0.5f, 1f);
@@ -37,7 +37,7 @@ public class SoundBtn : MonoBehaviour {
 		{
 			AppController.isSound = true;
 			this.GetComponent<Image>().sprite = PlaySprite;
-			GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+			GetComponent<Image> ().color = Color.white;
 		}
 	}
 }

@@ -184,7 +184,7 @@ public class UI_Contoller : MonoBehaviour {
 		// Always builds 50 chapters of 5 levels each, in place of any built before.
 		for (int i = 0; i < 50; i++) 
 		{
-			GameObject ob_temp = Instantiate(chapter_prefab,new Vector3(0,0,0),Quaternion.identity);
+			GameObject ob_temp = Instantiate(chapter_prefab,Vector3.zero,Quaternion.identity);
 			chapters_list.Add(ob_temp);
 			int level_no = (i + 1);
 			ob_temp.transform.GetChild(0).GetComponent<Text>().text = "Chapter "+ level_no;
@@ -211,11 +211,11 @@ public class UI_Contoller : MonoBehaviour {
 			if (i == 0) 
 			{
 				chapters_list [i].transform.GetChild (1).GetComponent<Button> ().enabled = true;
-				chapters_list [i].GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+				chapters_list [i].GetComponent<Image> ().color = Color.white;
 			} else if (i > 0) 
 			{
 				chapters_list [i].transform.GetChild (1).GetComponent<Button> ().enabled = true;
-				chapters_list [i].GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+				chapters_list [i].GetComponent<Image> ().color = Color.white;
 			} 
 		}
 	}
@@ -247,7 +247,7 @@ public class UI_Contoller : MonoBehaviour {
 				for (int count = lower; count <= upper; count++) 
 				{
 					print("i am instatiation");
-					GameObject ob_temp = Instantiate(level_prefab,new Vector3(0,0,0),Quaternion.identity);
+					GameObject ob_temp = Instantiate(level_prefab,Vector3.zero,Quaternion.identity);
 					levels_list.Add(ob_temp);
 					ob_temp.transform.GetChild(0).GetComponent<Text>().text = "Level "+ count;
 					ob_temp.transform.GetChild(1).name = ("Level "+ count);
@@ -271,7 +271,7 @@ public class UI_Contoller : MonoBehaviour {
 					for (int j = 0; j <= (level_unlocked - lower); j++) 
 					{
 						levels_list [j].transform.GetChild (1).GetComponent<Button> ().enabled = true;
-						levels_list [j].transform.GetChild (1).GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+						levels_list [j].transform.GetChild (1).GetComponent<Image> ().color = Color.white;
 
 						if (j == 0) 
 						{
@@ -284,7 +284,7 @@ public class UI_Contoller : MonoBehaviour {
 					for (int j = 0; j <= (upper - lower); j++) 
 					{
 							levels_list [j].transform.GetChild (1).GetComponent<Button> ().enabled = true;
-							levels_list [j].transform.GetChild (1).GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+							levels_list [j].transform.GetChild (1).GetComponent<Image> ().color = Color.white;
 					}
 				}
 				// Slides the chapter panel aside to show the levels; Show_chapters_again moves it

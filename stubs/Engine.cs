@@ -188,6 +188,7 @@ namespace UnityEngine
 	public struct Vector3
 	{
 		public float x, y, z;
+		public static Vector3 zero;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
