@@ -169,10 +169,10 @@ public class Main_Menu : MonoBehaviour {
 		total_words_in_list.Clear();
 		for (int i = 0;i <= 599;i ++)
 		{
-			GameObject ob_temp = Instantiate(matched_text,Vector3.zero,Quaternion.identity);
-			total_words_in_list.Add(ob_temp);
-			ob_temp.transform.GetChild(0).GetComponent<Text>().text = "" + (i+1);
-			ob_temp.transform.SetParent(GameObject.Find("Content").transform,false);
+			GameObject word_row = Instantiate(matched_text,Vector3.zero,Quaternion.identity);
+			total_words_in_list.Add(word_row);
+			word_row.transform.GetChild(0).GetComponent<Text>().text = "" + (i+1);
+			word_row.transform.SetParent(GameObject.Find("Content").transform,false);
 			// Shows the unlocked count out of 600, e.g. 12 unlocked gives "12/600".
 			GameObject.Find("collection_text").transform.GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt("Unlock_string_number") + "/600";
 
@@ -180,7 +180,7 @@ public class Main_Menu : MonoBehaviour {
 			if(i < PlayerPrefs.GetInt("Unlock_string_number"))
 			{
 				string word_u = PlayerPrefs.GetString("Unlock_string"+i);
-				ob_temp.transform.GetChild(0).GetComponent<Text>().text = word_u;
+				word_row.transform.GetChild(0).GetComponent<Text>().text = word_u;
 			}
 		}
 	}

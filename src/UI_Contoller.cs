@@ -8,7 +8,7 @@ public class UI_Contoller : MonoBehaviour {
 
 
 	public GameObject menu_popUp, settings_popUp,quit_popUp,like_popUp,Contine_btn_ForNextLevel;
-//___________________________________________________________forChapterarts............
+	// The chapter and level pickers.
 	public GameObject chapter_prefab,level_prefab,parent_chapter_scroll,parent_level_scroll,chapter_grid;
 
 
@@ -37,9 +37,9 @@ public class UI_Contoller : MonoBehaviour {
 
 	/// <summary>
 	/// Called as a popup opens, so the word-making buttons stop responding under it;
-	/// line_functionality_0n re-enables them on close.
+	/// line_functionality_on re-enables them on close.
 	/// </summary>
-	public void line_functionality_0ff()
+	public void line_functionality_off()
 	{
 		for (int i = 0; i < char_btn_for_wordMaking.instance.arrayOfButtons.Count; i++) 
 		{
@@ -47,7 +47,7 @@ public class UI_Contoller : MonoBehaviour {
 		}
 	}
 
-	public void line_functionality_0n()
+	public void line_functionality_on()
 	{
 		for (int i = 0; i < char_btn_for_wordMaking.instance.arrayOfButtons.Count; i++) 
 		{
@@ -58,7 +58,7 @@ public class UI_Contoller : MonoBehaviour {
 	{
 		click_sound();
 
-		line_functionality_0ff();
+		line_functionality_off();
 		Debug.Log("Exit Button Pressed");
 		menu_popUp.SetActive(true);
 
@@ -68,7 +68,7 @@ public class UI_Contoller : MonoBehaviour {
 	public void close_menu()
 	{
 		click_sound();
-		line_functionality_0n();
+		line_functionality_on();
 		Debug.Log("Exit Button Pressed");
 		menu_popUp.SetActive(false);
 
@@ -92,7 +92,7 @@ public class UI_Contoller : MonoBehaviour {
 	public void setting_btn()
 	{
 		click_sound();
-		line_functionality_0ff();
+		line_functionality_off();
 		Debug.Log("Exit Button Pressed");
 		menu_popUp.SetActive(false);
 		settings_popUp.SetActive (true);
@@ -103,14 +103,14 @@ public class UI_Contoller : MonoBehaviour {
 	public void close_settings()
 	{
 		click_sound();
-		line_functionality_0n();
+		line_functionality_on();
 		settings_popUp.SetActive (false);
 	}
 
 	public void Quit_popUp_func()
 	{
 		click_sound();
-		line_functionality_0ff();
+		line_functionality_off();
 		settings_popUp.SetActive (false);
 		quit_popUp.SetActive (true);
 	}
@@ -148,14 +148,14 @@ public class UI_Contoller : MonoBehaviour {
 	public void parchase_coins_btn()
 	{
 		click_sound();
-		line_functionality_0ff();
+		line_functionality_off();
 		in_app_parchase.SetActive(true);
 	}
 
 	public void parchase_coins_btn_close()
 	{
 		click_sound();
-		line_functionality_0n();
+		line_functionality_on();
 		in_app_parchase.SetActive(false);
 	}
 
@@ -172,7 +172,7 @@ public class UI_Contoller : MonoBehaviour {
 		// The word-making buttons exist only in the game scene, so this is skipped while the main
 		// scene runs.
 		if (!Main_Menu.main_Scene_working) {
-			line_functionality_0ff ();
+			line_functionality_off ();
 		}
 		chapter_grid.SetActive (true);
 		print("im chapters btn");
@@ -184,13 +184,13 @@ public class UI_Contoller : MonoBehaviour {
 		// Always builds 50 chapters of 5 levels each, in place of any built before.
 		for (int i = 0; i < 50; i++) 
 		{
-			GameObject ob_temp = Instantiate(chapter_prefab,Vector3.zero,Quaternion.identity);
-			chapters_list.Add(ob_temp);
-			int level_no = (i + 1);
-			ob_temp.transform.GetChild(0).GetComponent<Text>().text = "Chapter "+ level_no;
+			GameObject chapter = Instantiate(chapter_prefab,Vector3.zero,Quaternion.identity);
+			chapters_list.Add(chapter);
+			int chapter_no = (i + 1);
+			chapter.transform.GetChild(0).GetComponent<Text>().text = "Chapter "+ chapter_no;
 			// chapters_click finds the chapter by matching this name on child 1, so the name and
 			// its format must stay in step.
-			ob_temp.transform.GetChild(1).name = ("Chapter "+ level_no);
+			chapter.transform.GetChild(1).name = ("Chapter "+ chapter_no);
 		}
 
 		// Moves every tagged object except the one named "Chapter_prefab" into the scroll.
@@ -204,10 +204,10 @@ public class UI_Contoller : MonoBehaviour {
 		}
 		// Chapter k holds levels 5k-4 to 5k: integer division, e.g. Levels 7 gives 6/5+1 = 2 open
 		// chapters, Levels 5 gives 1 and Levels 250 gives 50.
-		int level_unlocked = (((PlayerPrefs.GetInt ("Levels")-1)/5)+1);
+		int chapters_unlocked = (((PlayerPrefs.GetInt ("Levels")-1)/5)+1);
 
-		print ("level unlocked..." + level_unlocked);
-		for (int i = 0; i < level_unlocked; i++) {
+		print ("level unlocked..." + chapters_unlocked);
+		for (int i = 0; i < chapters_unlocked; i++) {
 			if (i == 0) 
 			{
 				chapters_list [i].transform.GetChild (1).GetComponent<Button> ().enabled = true;
@@ -247,10 +247,10 @@ public class UI_Contoller : MonoBehaviour {
 				for (int count = lower; count <= upper; count++) 
 				{
 					print("i am instatiation");
-					GameObject ob_temp = Instantiate(level_prefab,Vector3.zero,Quaternion.identity);
-					levels_list.Add(ob_temp);
-					ob_temp.transform.GetChild(0).GetComponent<Text>().text = "Level "+ count;
-					ob_temp.transform.GetChild(1).name = ("Level "+ count);
+					GameObject level = Instantiate(level_prefab,Vector3.zero,Quaternion.identity);
+					levels_list.Add(level);
+					level.transform.GetChild(0).GetComponent<Text>().text = "Level "+ count;
+					level.transform.GetChild(1).name = ("Level "+ count);
 				}
 
 				GameObject[] levels_ui_elements = GameObject.FindGameObjectsWithTag ("levels_ui_elements");
@@ -320,7 +320,7 @@ public void levels_click()
 	{
 		click_sound();
 		if (!Main_Menu.main_Scene_working) {
-			line_functionality_0n ();
+			line_functionality_on ();
 		}
 		chapter_grid.SetActive (false);
 	}

@@ -25,11 +25,11 @@ public class Word_Making :MonoBehaviour
 	{
         Main_Menu.main_Scene_working = false;
 
-        StartCoroutine(word_intansiation());
+        StartCoroutine(word_instantiation());
 
 	}
 
-    IEnumerator word_intansiation()
+    IEnumerator word_instantiation()
     {// make butons as child of this canvas
         
         yield return new WaitForSeconds(0.1f);
@@ -59,7 +59,7 @@ public class Word_Making :MonoBehaviour
                 // if char is a char from string then first check wich theem is selecetd
                 if (char_btn_for_wordMaking.instance.lettercharArry[b].ToString() == letters[q].ToString().ToUpper()) {
 
-                    Sprite[] theemSelectedCharArray = ApplySelectedTheems_CharterArray();
+                    Sprite[] theemSelectedCharArray = ApplySelectedTheems_CharArray();
 
                     // it will return SPRITE[] 
            char_btn_for_wordMaking.instance.arrayOfButtons[q].GetComponent<SpriteRenderer>().sprite = theemSelectedCharArray[b];
@@ -97,12 +97,12 @@ public class Word_Making :MonoBehaviour
             // Tile a sits at a*360/n degrees, clockwise from straight above the center; with 4
             // letters the angles are 0, 90, 180 and 270.
             float angleN = a * angle;
-            Vector3 pos = RandomCircle(center, 1.5f, angleN);
+            Vector3 pos = PointOnCircle(center, 1.5f, angleN);
            char_btn_for_wordMaking.instance.arrayOfButtons[a].transform.position = pos;
         }
     }
 
-    Vector3 RandomCircle(Vector3 center, float radius, float ang)
+    Vector3 PointOnCircle(Vector3 center, float radius, float ang)
     {
         Vector3 pos;
         // Sin for x and Cos for y put 0 degrees at the top (x=0, y=+radius) instead of the right.
@@ -135,7 +135,7 @@ public class Word_Making :MonoBehaviour
     }
 
 
-    Sprite[] ApplySelectedTheems_CharterArray()
+    Sprite[] ApplySelectedTheems_CharArray()
     {
         Sprite[] sh = new Sprite[26];
         // Any saved theme outside 0 to 4 leaves sh as an array of 26 null sprites.
